@@ -11,7 +11,6 @@ namespace SiUsersCounter
     using DotNetNuke.Entities.Users;
     using DotNetNuke.Services.FileSystem;
     using LorraVo.SIUsersCounter.Components;
-    using DotNetNuke.Web.Client.ClientResourceManagement;
 
     public partial class SIUsersCounterView : PortalModuleBase
     {
@@ -265,10 +264,9 @@ namespace SiUsersCounter
             List<SIUsersCounterLogins> allUsersonline = SIUsersCounterLoginsController.SISelectBetweenDatesUsersCounterLogins(beforetendminut, System.DateTime.Now);
             this.ALB_OnlineUsersCounter.Text = allUsersonline.Count.ToString();
 
-            // This extends the start back from the ten-minute mark, not from now. For example, at
-            // 12:00 the start becomes 11:50 on the previous day, so the daily window is 24 hours
-            // and 10 minutes long.
-            beforetendminut = beforetendminut.AddDays(-1);
+            // The daily window is the last day up to now: at 12:00 it starts at 12:00 on the
+            // previous day.
+            beforetendminut = System.DateTime.Now.AddDays(-1);
             List<SIUsersCounterLogins> DailyUsersonline = SIUsersCounterLoginsController.SISelectBetweenDatesUsersCounterLogins(beforetendminut, System.DateTime.Now);
             this.ALB_DailOnlineUsersCounter.Text = DailyUsersonline.Count.ToString();
 

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Web.UI;
 using DotNetNuke.Entities.Modules;
-using DotNetNuke.Services.Localization;
 using DotNetNuke.Services.FileSystem;
 using DotNetNuke.Entities.Portals;
 using DotNetNuke.Framework;
@@ -15,10 +14,7 @@ using System.Web.UI.WebControls;
 using DotNetNuke.Common;
 
 using DotNetNuke.Entities.Users;
-using DotNetNuke.Security;
 using DotNetNuke.Common.Utilities;
-using DotNetNuke.UI.UserControls;
-using DotNetNuke.Instrumentation;
 using System.Reflection;
 using LorraVo.SIUsersCounter.Components;
 

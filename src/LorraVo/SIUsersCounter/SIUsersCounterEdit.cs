@@ -2,8 +2,6 @@ using System;
 using System.Web.UI.WebControls;
 using DotNetNuke.Common;
 using DotNetNuke.Entities.Modules;
-using DotNetNuke.Services.Exceptions;
-using DotNetNuke.Services.Localization;
 
 namespace LorraVo.SIUsersCounter
 {

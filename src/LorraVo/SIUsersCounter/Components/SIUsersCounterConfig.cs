@@ -3,8 +3,6 @@ namespace LorraVo.SIUsersCounter.Components
     using System.Data;
     using DotNetNuke.Common.Utilities;
     using DotNetNuke.Entities.Content;
-    using DotNetNuke.Entities.Content.Taxonomy;
-    using DotNetNuke.Services.Tokens;
 
     /// <summary>
     /// This class holds the module's display settings. The picture properties store DNN file ids as

@@ -4,8 +4,6 @@ namespace LorraVo.SIUsersCounter.Components
     using System.Data;
     using DotNetNuke.Common.Utilities;
     using DotNetNuke.Entities.Content;
-    using DotNetNuke.Entities.Content.Taxonomy;
-    using DotNetNuke.Services.Tokens;
 
     /// <summary>
     /// One row represents one session's visit. ComeInDateTime is refreshed on every request and is

@@ -240,8 +240,7 @@ namespace SiUsersCounter.Providers.DataProviders.SqlDataProviders
         }
 
         /// <summary>
-        /// Runs the procedure through ExecuteNonQuery, so the value returned is the affected-row
-        /// count that call reports, not a value the procedure selects.
+        /// Returns the number of visits the procedure selects.
         /// </summary>
         public override int SISelectBetweenDatesCountUsersCounterLogins(DateTime BeginDateTime, DateTime EndDateTime)
         {
@@ -250,7 +249,7 @@ namespace SiUsersCounter.Providers.DataProviders.SqlDataProviders
             object[] Parameters = new object[2];
             Parameters[0] = new SqlParameter("BeginDateTime", BeginDateTime);
             Parameters[1] = new SqlParameter("EndDateTime", EndDateTime);
-            return SqlHelper.ExecuteNonQuery(connectionString, spname, Parameters);
+            return Convert.ToInt32(SqlHelper.ExecuteScalar(connectionString, spname, Parameters));
         }
 
         public override IDataReader SISelectByInDateUsersCounterLogins(DateTime InDate)
@@ -263,8 +262,7 @@ namespace SiUsersCounter.Providers.DataProviders.SqlDataProviders
         }
 
         /// <summary>
-        /// Uses ExecuteNonQuery like the other count methods, so the result is the reported row
-        /// count rather than a selected value.
+        /// Returns the number of visits the procedure selects.
         /// </summary>
         public override int SISelectByInDateCountUsersCounterLogins(DateTime InDate)
         {
@@ -272,7 +270,7 @@ namespace SiUsersCounter.Providers.DataProviders.SqlDataProviders
             string spname = NamePrefix + "SISelectByInDateCountUsersCounterLogins";
             object[] Parameters = new object[1];
             Parameters[0] = new SqlParameter("InDate", InDate);
-            return SqlHelper.ExecuteNonQuery(connectionString, spname, Parameters);
+            return Convert.ToInt32(SqlHelper.ExecuteScalar(connectionString, spname, Parameters));
         }
 
         public override int SIUpdatetUsersCounterLogins(int id, SIUsersCounterLogins ul)
@@ -310,8 +308,7 @@ namespace SiUsersCounter.Providers.DataProviders.SqlDataProviders
         }
 
         /// <summary>
-        /// Uses ExecuteNonQuery like the other count methods, so the result is the reported row
-        /// count rather than a selected value.
+        /// Returns the number of visits the procedure selects.
         /// </summary>
         public override int SISelectToDatesCountUsersCounterLogins(DateTime EndDate)
         {
@@ -319,7 +316,7 @@ namespace SiUsersCounter.Providers.DataProviders.SqlDataProviders
             string spname = NamePrefix + "SISelectToDatesCountUsersCounterLogins";
             object[] Parameters = new object[1];
             Parameters[0] = new SqlParameter("EndDate", EndDate);
-            return SqlHelper.ExecuteNonQuery(connectionString, spname,Parameters);
+            return Convert.ToInt32(SqlHelper.ExecuteScalar(connectionString, spname,Parameters));
         }
 
         /// <summary>
