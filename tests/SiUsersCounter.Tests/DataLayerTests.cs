@@ -42,6 +42,7 @@ namespace SiUsersCounter.Tests
         {
             // A day long past, so the site's own visits fall outside every window used here.
             DateTime day = new DateTime(2001, 2, 3, 10, 0, 0);
+            DeleteVisits(day, day.AddDays(1));
             string session = Guid.NewGuid().ToString();
             foreach (int minutes in new[] { 0, 30, 24 * 60 })
             {
@@ -74,13 +75,17 @@ namespace SiUsersCounter.Tests
             Assert.Equal(upToDay, SIUsersCounterLoginsController.SISelectToDatesCountUsersCounterLogins(day.AddHours(1)));
             Assert.Equal(upToDay + 1, SIUsersCounterLoginsController.SISelectToDatesCountUsersCounterLogins(day.AddDays(1)));
 
-            foreach (SIUsersCounterLogins visit in SIUsersCounterLoginsController.SISelectBetweenDatesUsersCounterLogins(day, day.AddDays(1)))
+            DeleteVisits(day, day.AddDays(1));
+            Assert.Null(SIUsersCounterLoginsController.SISelectByIdtUsersCounterLogins(first.Id));
+            Assert.DoesNotContain(SIUsersCounterLoginsController.SISelectAllUsersCounterLogins(), v => v.SessionID == session);
+        }
+
+        private static void DeleteVisits(DateTime begin, DateTime end)
+        {
+            foreach (SIUsersCounterLogins visit in SIUsersCounterLoginsController.SISelectBetweenDatesUsersCounterLogins(begin, end))
             {
                 Assert.Equal(1, SIUsersCounterLoginsController.SIDeleteByIdtUsersCounterLogins(visit.Id));
             }
-
-            Assert.Null(SIUsersCounterLoginsController.SISelectByIdtUsersCounterLogins(first.Id));
-            Assert.DoesNotContain(SIUsersCounterLoginsController.SISelectAllUsersCounterLogins(), v => v.SessionID == session);
         }
     }
 }
