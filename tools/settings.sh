@@ -8,4 +8,4 @@ DB_PASSWORD=siuserscounter
 FASTCGI_PORT=9017
 SITE_PORT=8017
 PACKAGES="mono-complete mono-fastcgi-server4 nginx-light mariadb-server curl"
-XUNIT_CONSOLE=$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe
+XUNIT_CONSOLE=${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe
