@@ -13,10 +13,7 @@ namespace SiUsersCounter.Tests
 
         public SettingsTests()
         {
-            foreach (SIUsersCounterConfig config in SIUsersCounterConfigController.SISelectALlIdUsersCounterConfig())
-            {
-                SIUsersCounterConfigController.SIDeleteUsersCounterConfig(config.Id);
-            }
+            ViewTests.DeleteSettings();
         }
 
         [Fact]

@@ -12,6 +12,14 @@ namespace SiUsersCounter.Tests
     {
         public ViewTests()
         {
+            DeleteSettings();
+        }
+
+        /// <summary>
+        /// Deletes every saved settings row, so the view starts from its built-in texts and pictures.
+        /// </summary>
+        internal static void DeleteSettings()
+        {
             foreach (SIUsersCounterConfig config in SIUsersCounterConfigController.SISelectALlIdUsersCounterConfig())
             {
                 SIUsersCounterConfigController.SIDeleteUsersCounterConfig(config.Id);
