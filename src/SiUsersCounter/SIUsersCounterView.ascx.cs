@@ -289,9 +289,9 @@ namespace SiUsersCounter
                 return "images/stock_people.png";
             }
 
-            // GetUserById is called twice. A user id with no matching portal user would give a
-            // null result here.
-            if (string.IsNullOrEmpty(UserController.GetUserById(this.PortalId, UserId).Profile.PhotoURL))
+            // GetUserById is called twice. A user id with no matching portal user gets the stock
+            // image as well.
+            if (string.IsNullOrEmpty(UserController.GetUserById(this.PortalId, UserId)?.Profile.PhotoURL))
             {
                 return "images/stock_people.png";
             }
@@ -322,8 +322,8 @@ namespace SiUsersCounter
         }
 
         /// <summary>
-        /// The argument is a data-bound id string. Anonymous rows (id below 1) and users with no
-        /// display name both show the fixed fallback text.
+        /// The argument is a data-bound id string. Anonymous rows (id below 1), ids with no portal
+        /// user and users with no display name all show the fixed fallback text.
         /// </summary>
         public string userName(string UserIdd)
         {
@@ -334,7 +334,7 @@ namespace SiUsersCounter
                 return "ناشناس";
             }
 
-            if (!string.IsNullOrEmpty(UserController.GetUserById(this.PortalId, UserId).DisplayName))
+            if (!string.IsNullOrEmpty(UserController.GetUserById(this.PortalId, UserId)?.DisplayName))
             {
                 return UserController.GetUserById(this.PortalId, UserId).DisplayName;
             }
@@ -343,8 +343,8 @@ namespace SiUsersCounter
         }
 
         /// <summary>
-        /// This turns a stored file id into a portal-relative URL. A null or zero id yields an
-        /// empty string, and text that is not a number makes Convert.ToInt32 throw.
+        /// This turns a stored file id into a portal-relative URL. A null or zero id, or one whose
+        /// file is gone, yields an empty string, and text that is not a number makes Convert.ToInt32 throw.
         /// </summary>
         public string GetFilePath(string fileid)
         {
@@ -359,6 +359,8 @@ namespace SiUsersCounter
                 return "";
 
             FileInfo fileInfo = fc.GetFileById(fileId, this.PortalId);
+            if (fileInfo == null)
+                return "";
             // The path joins the portal home directory, the folder and the file name in that
             // order, so the folder value is expected to end with its separator.
             return PortalSettings.HomeDirectory + fileInfo.Folder + fileInfo.FileName;

@@ -1,5 +1,6 @@
 namespace SiUsersCounter.Tests
 {
+    using System.Linq;
     using System.Text.RegularExpressions;
     using LorraVo.SIUsersCounter.Components;
     using Xunit;
@@ -40,6 +41,14 @@ namespace SiUsersCounter.Tests
             _admin.Get("Default.aspx?ctl=Settings");
             Assert.Equal("Online 2", _admin.Attribute("ATB_TitleOnlineUsers", "value"));
             Assert.Matches("_FUP_AllVisitsPic\"[^>]*>\\s*<option value=\"\">-</option>(\\s*<option[^>]*>[^<]*</option>)*?\\s*<option selected=\"selected\" value=\"" + all + "\">", _admin.Html);
+
+            // A saved picture whose file is gone (an id with no file) shows as none, on the view and in the form.
+            SIUsersCounterConfig saved = SIUsersCounterConfigController.SISelectALlIdUsersCounterConfig().Single();
+            saved.fullUsersCounter = "1";
+            SIUsersCounterConfigController.SIUpdateUsersCounterConfig(saved.Id, saved);
+            Assert.Equal("All 2", view.Get("Default.aspx").Text("ALB_FullOnlineUsersLa"));
+            Assert.Equal(string.Empty, view.Attribute("AIM_fullOnlineUsers", "src"));
+            Assert.Equal("Online 2", _admin.Get("Default.aspx?ctl=Settings").Attribute("ATB_TitleOnlineUsers", "value"));
         }
 
         [Fact]

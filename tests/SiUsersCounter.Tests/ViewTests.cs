@@ -53,24 +53,21 @@ namespace SiUsersCounter.Tests
             string session = Guid.NewGuid().ToString();
             foreach (TimeSpan age in new[] { TimeSpan.FromMinutes(15), TimeSpan.FromMinutes((24 * 60) + 5) })
             {
-                SIUsersCounterLogins visit = new SIUsersCounterLogins();
-                visit.SessionID = session;
-                visit.ComeInDateTime = DateTime.Now - age;
-                visit.GoOutDateTime = visit.ComeInDateTime;
-                SIUsersCounterLoginsController.SIInsertUsersCounterLogins(visit);
+                AddVisit(session, DateTime.Now - age, 0);
             }
 
             Assert.Equal(new[] { before[0] + 1, before[1] + 2, before[2] + 3 }, Counts(visitor.Get("Default.aspx")));
-            foreach (SIUsersCounterLogins visit in SIUsersCounterLoginsController.SISelectBySessionIDCounterLogins(session))
-            {
-                SIUsersCounterLoginsController.SIDeleteByIdtUsersCounterLogins(visit.Id);
-            }
+            DeleteVisits(session);
         }
 
         [Fact]
         public void ListShowsOnlineVisitorsAndBackReturnsToCounters()
         {
             new Visitor().Get("Default.aspx?signin=2").Get("Default.aspx");
+
+            // A visit of user 9, whose account is gone since, is listed as an anonymous one.
+            string session = Guid.NewGuid().ToString();
+            AddVisit(session, DateTime.Now, 9);
             Visitor visitor = new Visitor().Get("Default.aspx").Click("Default.aspx", "ImageButton1");
             Assert.Matches("<img src=\"DesktopModules/SIUsersCounter/images/stock_people.png\" />\\s*<span>ناشناس</span>", visitor.Html);
             Assert.Matches("<img src=\"/Portals/0/Users/ali.png\" />\\s*<span>علی رضایی</span>", visitor.Html);
@@ -79,6 +76,7 @@ namespace SiUsersCounter.Tests
             visitor.Click("Default.aspx", "ImageButton9");
             Assert.Equal("کاربران آنلاین", visitor.Text("ALB_OnlineUserCounterLabel"));
             Assert.DoesNotContain("<span>ناشناس</span>", visitor.Html);
+            DeleteVisits(session);
         }
 
         [Fact]
@@ -91,6 +89,24 @@ namespace SiUsersCounter.Tests
 
             visitor.Get("Default.aspx").Click("Default.aspx", "ImageButton1").Click("Default.aspx", "ImageButton3");
             Assert.Equal("/Default.aspx?ctl=Edit", visitor.Response.Headers.Location.OriginalString);
+        }
+
+        private static void AddVisit(string session, DateTime comeIn, int userId)
+        {
+            SIUsersCounterLogins visit = new SIUsersCounterLogins();
+            visit.SessionID = session;
+            visit.UserId = userId;
+            visit.ComeInDateTime = comeIn;
+            visit.GoOutDateTime = comeIn;
+            SIUsersCounterLoginsController.SIInsertUsersCounterLogins(visit);
+        }
+
+        private static void DeleteVisits(string session)
+        {
+            foreach (SIUsersCounterLogins visit in SIUsersCounterLoginsController.SISelectBySessionIDCounterLogins(session))
+            {
+                SIUsersCounterLoginsController.SIDeleteByIdtUsersCounterLogins(visit.Id);
+            }
         }
 
         private static int[] Counts(Visitor visitor)

@@ -112,7 +112,7 @@ namespace LorraVo.SIUsersCounter
 
         /// <summary>
         /// Turns a stored file ID into a path under the portal home directory, e.g. "Images/" +
-        /// "a.png" appended to HomeDirectory; null or "0" gives "".
+        /// "a.png" appended to HomeDirectory; null, "0" or the ID of a file that is gone gives "".
         /// </summary>
         public string GetFilePath(string fileid)
         {
@@ -124,6 +124,7 @@ namespace LorraVo.SIUsersCounter
              if (fid == 0) return "";
             // The file is searched within the current portal only.
             DotNetNuke.Services.FileSystem.FileInfo info = fileController.GetFileById(fid, base.PortalId);
+            if (info == null) return "";
             return base.PortalSettings.HomeDirectory + info.Folder + info.FileName;
         }
 
