@@ -11,14 +11,10 @@ namespace LorraVo.SIUsersCounter.Components
     public class SIUsersCounterConfig : ContentItem
     {
         private int _id;
-        /// <summary>
-        /// The backing field name differs from its property, OnlineUsersPic, so a search by field
-        /// name will not find it.
-        /// </summary>
-        private string usersCounter;
+        private string _onlineUsersPic;
         private string _DailyUsersCounter;
         private string _fullUsersCounter;
-        private string _usersCounterLable;
+        private string _onlineUsersLabel;
         private string _DailyUsersCounterLabel;
         private string _fullUsersCounterLable;
 
@@ -39,12 +35,12 @@ namespace LorraVo.SIUsersCounter.Components
         {
             get
             {
-                return this.usersCounter;
+                return this._onlineUsersPic;
             }
 
             set
             {
-                this.usersCounter = value;
+                this._onlineUsersPic = value;
             }
         }
 
@@ -78,12 +74,12 @@ namespace LorraVo.SIUsersCounter.Components
         {
             get
             {
-                return this._usersCounterLable;
+                return this._onlineUsersLabel;
             }
 
             set
             {
-                this._usersCounterLable = value;
+                this._onlineUsersLabel = value;
             }
         }
 
