@@ -123,7 +123,7 @@ namespace SiUsersCounter.Providers.DataProviders.SqlDataProviders
         #endregion
 
         #region Methods
-        public string gettt()
+        public string GetNamePrefix()
         {
             return NamePrefix;
         }
