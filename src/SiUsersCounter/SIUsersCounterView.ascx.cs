@@ -259,15 +259,12 @@ namespace SiUsersCounter
 
             // Each count runs on every request, postbacks included, so the numbers stay current
             // while the labels set above persist through view state.
-            DateTime beforetendminut = System.DateTime.Now;
-            beforetendminut = beforetendminut.AddMinutes(-10);
-            List<SIUsersCounterLogins> allUsersonline = SIUsersCounterLoginsController.SISelectBetweenDatesUsersCounterLogins(beforetendminut, System.DateTime.Now);
+            List<SIUsersCounterLogins> allUsersonline = SIUsersCounterLoginsController.SISelectBetweenDatesUsersCounterLogins(System.DateTime.Now.AddMinutes(-10), System.DateTime.Now);
             this.ALB_OnlineUsersCounter.Text = allUsersonline.Count.ToString();
 
             // The daily window is the last day up to now: at 12:00 it starts at 12:00 on the
             // previous day.
-            beforetendminut = System.DateTime.Now.AddDays(-1);
-            List<SIUsersCounterLogins> DailyUsersonline = SIUsersCounterLoginsController.SISelectBetweenDatesUsersCounterLogins(beforetendminut, System.DateTime.Now);
+            List<SIUsersCounterLogins> DailyUsersonline = SIUsersCounterLoginsController.SISelectBetweenDatesUsersCounterLogins(System.DateTime.Now.AddDays(-1), System.DateTime.Now);
             this.ALB_DailOnlineUsersCounter.Text = DailyUsersonline.Count.ToString();
 
             // Every row stamped up to now counts toward the all-time total. Rows are counted, not

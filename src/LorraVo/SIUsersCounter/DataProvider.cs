@@ -100,7 +100,7 @@ namespace LorraVo.SIUsersCounter
 
             //create a new data connection
             var DataConnection = new System.Data.SqlClient.SqlConnection();
-            DataConnection.ConnectionString = _connectionString.ToString();
+            DataConnection.ConnectionString = _connectionString;
             // The connection is returned already open, and the caller owns it and must dispose of
             // it.
             DataConnection.Open();

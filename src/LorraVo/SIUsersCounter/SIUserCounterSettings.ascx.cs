@@ -50,8 +50,7 @@ namespace LorraVo.SIUsersCounter
         /// </summary>
         protected void OnClick(object sender, ImageClickEventArgs e)
         {
-            List<SIUsersCounterConfig> siucc = new List<SIUsersCounterConfig>();
-            siucc = SIUsersCounterConfigController.SISelectALlIdUsersCounterConfig();
+            List<SIUsersCounterConfig> siucc = SIUsersCounterConfigController.SISelectALlIdUsersCounterConfig();
             SIUsersCounterConfig miucc;
             if (siucc.Count>0)
             {
@@ -86,8 +85,7 @@ namespace LorraVo.SIUsersCounter
         /// </summary>
         protected void loadingTheContent(object sender, EventArgs e)
         {
-            List<SIUsersCounterConfig> siucc = new List<SIUsersCounterConfig>();
-            siucc = SIUsersCounterConfigController.SISelectALlIdUsersCounterConfig();
+            List<SIUsersCounterConfig> siucc = SIUsersCounterConfigController.SISelectALlIdUsersCounterConfig();
             if (siucc.Count > 0)
             {
                 ATB_TitleOnlineUsers.Text = siucc.FirstOrDefault().OnlineUsersLabel;
